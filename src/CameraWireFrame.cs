@@ -29,11 +29,7 @@ public class CameraWireFrame : MonoBehaviour {
 
     void OnPreRender()
     {
-        // GL.wireframe is only set here, so it stays whatever it was last set to when sw is false.
-        if(sw == true)
-        {
-           GL.wireframe = true;
-        }
+        GL.wireframe = sw;
     }
 
     public void tiempowire(float tiempo)

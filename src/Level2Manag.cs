@@ -139,8 +139,8 @@ public class Level2Manag : MonoBehaviour {
         int nstars = numstars(score);
         StartCoroutine(breaktime(nstars));
         StartCoroutine(breakbotones(nstars));
-        // Compares against the previous level's unlock key, not its star count.
-        if (PlayerPrefs.GetInt("Level" + (SceneChange - 1)) <= nstars)
+        // Keeps the best result: stores only when not worse than the stored stars.
+        if (PlayerPrefs.GetInt("Level" + (SceneChange - 1) + "_stars") <= nstars)
         {
             PlayerPrefs.SetInt("Level" + (SceneChange - 1) + "_stars", nstars);
         }

@@ -141,8 +141,8 @@ public class LevelManager : MonoBehaviour {
         int nstars = numstars(score);
         StartCoroutine(breaktime(nstars));
         StartCoroutine(breakbotones(nstars));
-        // Compares against the unlock value of the previous level key, not its stored stars.
-        if (PlayerPrefs.GetInt("Level" + (SceneChange - 1)) <= nstars)
+        // Keeps the best result: stores only when not worse than the stored stars.
+        if (PlayerPrefs.GetInt("Level" + (SceneChange - 1) + "_stars") <= nstars)
         {
             PlayerPrefs.SetInt("Level" + (SceneChange - 1) + "_stars", nstars);
         }
@@ -180,12 +180,11 @@ public class LevelManager : MonoBehaviour {
 
     /// <summary>
     /// Maps score to stars and unlocks the level key for SceneChange on any nonzero result.
-    /// Example: 1200 gives 1, 1700 gives 2, 2500 gives 3, 800 gives 0. A score of exactly 1499
-    /// falls through to 0.
+    /// Example: 1200 gives 1, 1700 gives 2, 2500 gives 3, 800 gives 0.
     /// </summary>
     int numstars(int score)
     {
-        if (score > 999 && score < 1499)
+        if (score > 999 && score < 1500)
         {
             PlayerPrefs.SetInt("Level" + SceneChange, 1);
             return 1;

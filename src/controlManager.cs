@@ -12,11 +12,7 @@ public class controlManager : MonoBehaviour {
 		
 	}
 
-    /// <summary>
-    /// Unity calls OnCollisionEnter, not OnCollision, so this handler is never called by the
-    /// engine.
-    /// </summary>
-    void OnCollision(Collision coll)
+    void OnCollisionEnter(Collision coll)
     {
         if(coll.gameObject.tag == "Player")
         {

@@ -38,12 +38,11 @@ public class timer : MonoBehaviour {
     }
 
     /// <summary>
-    /// Thresholds: 1 to 9998 gives 1 star, 10000 to 19999 gives 2, 20000 and up gives 3; 0 and 9999
-    /// give 0.
+    /// Thresholds: 1 to 9999 gives 1 star, 10000 to 19999 gives 2, 20000 and up gives 3; 0 gives 0.
     /// </summary>
     int numstars(int score)
     {
-        if (score > 0 && score < 9999)
+        if (score > 0 && score < 10000)
         {
             PlayerPrefs.SetInt("Level" + SceneChange, 1);
             return 1;
