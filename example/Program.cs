@@ -68,10 +68,12 @@ public static class Game
             if (a == null || b == null)
             {
                 Console.WriteLine("no object " + (a == null ? words[1] : words[2]));
-                return;
             }
-            Host.Contact(a, b, command == "touch");
-            Frames(Time.deltaTime);
+            else
+            {
+                Host.Contact(a, b, command == "touch");
+                Frames(Time.deltaTime);
+            }
         }
         else
         {
