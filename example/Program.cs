@@ -1,6 +1,7 @@
 // The start: loads build index 0 and reads the player's commands, a line each, until the end of input or
 // Application.Quit. After each command it prints the loaded scene's name.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -103,8 +104,9 @@ public static class Game
     /// <summary>The active button named so, or whose Text (its own or a child's) reads so, if it is interactable.</summary>
     static void Click(string word)
     {
-        Button button = Host.Objects().Select(obj => obj.GetComponent<Button>()).FirstOrDefault(candidate => candidate != null
-            && (candidate.gameObject.name == word || Host.Objects().Any(obj => obj.GetComponent<Text>()?.text == word
+        List<GameObject> objects = Host.Objects();
+        Button button = objects.Select(obj => obj.GetComponent<Button>()).FirstOrDefault(candidate => candidate != null
+            && (candidate.gameObject.name == word || objects.Any(obj => obj.GetComponent<Text>()?.text == word
                 && (obj == candidate.gameObject || obj.transform.parent == candidate.transform))));
         if (button == null)
         {
