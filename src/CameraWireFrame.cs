@@ -32,6 +32,11 @@ public class CameraWireFrame : MonoBehaviour {
         GL.wireframe = sw;
     }
 
+    void OnDestroy()
+    {
+        GL.wireframe = false;
+    }
+
     public void tiempowire(float tiempo)
     {
         tiempoinicial = 0;

@@ -321,7 +321,7 @@ public class JobTests
     }
 
     [Fact]
-    public void WireframeGoesOffAfterItsTimeAndWhenTheRoundEnds()
+    public void WireframeGoesOffAfterItsTimeWhenTheRoundEndsAndWhenTheLevelIsLeft()
     {
         Open("2");
         Run("wait 5.1", "touch Esfera lvl2retamax", "wait 9.9");
@@ -332,6 +332,9 @@ public class JobTests
         Assert.True(GL.wireframe);
         Get<Level2Manag>("Level2Manager").tiempo = 1;
         Run("wait 1.1");
+        Assert.False(GL.wireframe);
+        Run("press escape", "click 2", "wait 5.1", "touch Esfera lvl2retamax", "press escape");
+        Assert.Equal("MenuLevels", Scene());
         Assert.False(GL.wireframe);
     }
 }

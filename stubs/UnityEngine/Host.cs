@@ -41,7 +41,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Start, Update, coroutines whose wait is over, OnPreRender; then the destroyed
-        /// objects go and a requested scene loads.
+        /// objects go and a requested scene loads, after OnDestroy for the old scene's started scripts.
         /// </summary>
         public static void Step()
         {
@@ -75,6 +75,10 @@ namespace UnityEngine
             Input.EndFrame();
             if (pending >= 0)
             {
+                foreach (MonoBehaviour script in started.Where(s => scene.Contains(s.gameObject)).ToList())
+                {
+                    Send(script, "OnDestroy");
+                }
                 active = new Scene { name = buildList[pending].name, buildIndex = pending };
                 pending = -1;
                 scene.Clear();
