@@ -135,7 +135,7 @@ public class Level2Manag : MonoBehaviour {
     {
 
         lblscore.text = score.ToString();
-        scoreanim.GetComponent<Animator>().SetBool("showscore", true);
+        scoreanim.SetBool("showscore", true);
         int nstars = numstars(score);
         StartCoroutine(breaktime(nstars));
         StartCoroutine(breakbotones(nstars));

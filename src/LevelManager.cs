@@ -137,7 +137,7 @@ public class LevelManager : MonoBehaviour {
     {
         
         lblscore.text = score.ToString();
-        scoreanim.GetComponent<Animator>().SetBool("showscore", true);
+        scoreanim.SetBool("showscore", true);
         int nstars = numstars(score);
         StartCoroutine(breaktime(nstars));
         StartCoroutine(breakbotones(nstars));

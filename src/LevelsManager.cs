@@ -30,7 +30,7 @@ public class LevelsManager : MonoBehaviour {
     {
         foreach (Level l in LevelList)
          {
-            GameObject newbutton = Instantiate(button) as GameObject;
+            GameObject newbutton = Instantiate(button);
             LevelButton _button = newbutton.GetComponent<LevelButton>();
             _button.LevelText.text = l.LevelText;
             // Key is "Level" plus the button text, e.g. "Level2"; a value of 1 makes the button
