@@ -95,9 +95,8 @@ public class SpawnPisos : MonoBehaviour {
     /// </summary>
     Vector3 posicionaleatoria()
     {
-        Vector3 puspi = transform.position;
-        float aj = Random.Range(-area, area);
-        puspi.x = aj;
-        return puspi;
+        Vector3 posicion = transform.position;
+        posicion.x = Random.Range(-area, area);
+        return posicion;
     }
 }
